@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using com.welverio.socialplugin;
+using Xunit;
+
+/// <summary>Drives the game through the host's calls, as typed commands do; no test may print an error.</summary>
+static class Play
+{
+	static StringWriter output;
+
+	/// <summary>A new launch of the app, then the commands; what it all printed.</summary>
+	public static string Start(params string[] commands)
+	{
+		Console.SetOut(output = new StringWriter());
+		SocialPlugin.AnswerPaid = false;
+		Host.Start();
+		return output + Then(commands);
+	}
+
+	/// <summary>More commands on the same launch; what they printed.</summary>
+	public static string Then(params string[] commands)
+	{
+		int from = output.GetStringBuilder().Length;
+		foreach (string command in commands)
+		{
+			Host.Run(command);
+		}
+		string printed = output.ToString().Substring(from);
+		Assert.DoesNotContain("error:", printed);
+		return printed;
+	}
+}
