@@ -35,28 +35,28 @@ public class GameOverController : MonoBehaviour {
 	
 	public void CheckAcheivements()
 	{
-		if (PlayerPrefs.GetInt("GamesCount") >= 5) {
+		if (PlayerPrefs.GetInt("GameCount") >= 5) {
 		
 				IxreLix.getInstance.SubmitAchievementWithName(100, "Play5games", true); 
 				
 			
 			}
 			
-			if (PlayerPrefs.GetInt("GamesCount") >= 10) {
+			if (PlayerPrefs.GetInt("GameCount") >= 10) {
 		
 				IxreLix.getInstance.SubmitAchievementWithName(100, "Play10games", true); 
 				
 			
 			}
 			
-			if (PlayerPrefs.GetInt("GamesCount") >= 50) {
+			if (PlayerPrefs.GetInt("GameCount") >= 50) {
 		
 				IxreLix.getInstance.SubmitAchievementWithName(100, "Play50games", true); 
 				
 			
 			}
 			
-			if (PlayerPrefs.GetInt("GamesCount") >= 100) {
+			if (PlayerPrefs.GetInt("GameCount") >= 100) {
 		
 				IxreLix.getInstance.SubmitAchievementWithName(100, "Play100games", true); 
 				

@@ -116,6 +116,7 @@ public class PlayerManager : MonoBehaviour {
 		PlayerPrefs.SetInt("GameCount",PlayerPrefs.GetInt("GameCount")+1);
 
 		IsGameOver=true;
+		Invoke("loadGameOverScene",1f);
 	}
 
 	IEnumerator PlayerJump()

@@ -7,25 +7,27 @@ using Xunit;
 static class Play
 {
 	static StringWriter output;
+	static int mark;
 
 	/// <summary>A new launch of the app, then the commands; what it all printed.</summary>
 	public static string Start(params string[] commands)
 	{
 		Console.SetOut(output = new StringWriter());
+		mark = 0;
 		SocialPlugin.AnswerPaid = false;
 		Host.Start();
-		return output + Then(commands);
+		return Then(commands);
 	}
 
-	/// <summary>More commands on the same launch; what they printed.</summary>
+	/// <summary>More commands on the same launch; what was printed since the last call.</summary>
 	public static string Then(params string[] commands)
 	{
-		int from = output.GetStringBuilder().Length;
 		foreach (string command in commands)
 		{
 			Host.Run(command);
 		}
-		string printed = output.ToString().Substring(from);
+		string printed = output.ToString().Substring(mark);
+		mark += printed.Length;
 		Assert.DoesNotContain("error:", printed);
 		return printed;
 	}
