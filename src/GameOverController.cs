@@ -21,7 +21,6 @@ public class GameOverController : MonoBehaviour {
 		ScoreLabel = GameObject.Find ("Score").GetComponent<Text> ();
 		BestScoreLable.text = "BEST SCORE  : " + PlayerPrefs.GetInt ("HighScore").ToString ();
 		ScoreLabel.text = "SCORE : " + PersistentHumbleSingleton<SharedData>.Instance.Score.ToString ();
-		PersistentHumbleSingleton<SharedData>.Instance.Score = 0;
 		if (PlayerPrefs.GetInt ("GameCount") % 3 == 0 && PlayerPrefs.GetInt ("ShowAds") == 0) {
 			
 			Chartboost.showInterstitial(CBLocation.Default);
@@ -106,8 +105,8 @@ public class GameOverController : MonoBehaviour {
 		LogEvent("Share Button Clicked");
 		PersistentHumbleSingleton<AudioManager>.Instance.PlayButtonClicked ();
 		
-		IxreLix.getInstance.MediaShareWithText("Avoid the Pit", "Hey! I just scored " + PersistentHumbleSingleton<SharedData>.Instance.Score 
-			+ " points in Avoid the Pit.Can you beat my high scores?  \n Download Now \n https://play.google.com/store/apps/details?id=com.welverio.forcechicken");
+		IxreLix.getInstance.MediaShareWithText("Hey! I just scored " + PersistentHumbleSingleton<SharedData>.Instance.Score 
+			+ " points in Avoid the Pit.Can you beat my high scores?  \n Download Now \n https://play.google.com/store/apps/details?id=com.welverio.forcechicken", "Avoid the Pit");
 	
 	}
 	

@@ -244,7 +244,10 @@ public class IxreLix : MonoBehaviour
 
     public void ShowNativeAlert(string title, string message, string cancelbtntitle, string otherbtntitle)
     {
-        Teensy_ShowAlert(title, message, cancelbtntitle, otherbtntitle);
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            Teensy_ShowAlert(title, message, cancelbtntitle, otherbtntitle);
+        }
     }
 
     public void TestFunction()

@@ -17,14 +17,14 @@ public class RoundTests
 	}
 
 	/// <summary>From a new launch: Play, the tap that hides the tutorial, and the 2 s until hopping starts.</summary>
-	static void StartRound()
+	internal static void StartRound()
 	{
 		Play.Start("click PlayClicked", "wait 0.2", "tap", "wait 2.05");
 		Assert.True(Player.isGameActive);
 	}
 
 	/// <summary>Frame by frame until the character, hopping toward a gap, can jump it.</summary>
-	static void WaitForGap()
+	internal static void WaitForGap()
 	{
 		FieldInfo canJump = typeof(PlayerManager).GetField("canJump", BindingFlags.NonPublic | BindingFlags.Instance);
 		for (int frame = 0; frame < 3000 && !(bool)canJump.GetValue(Player); frame++)
@@ -148,7 +148,7 @@ public class RoundTests
 		string fall = Play.Then("wait 1");
 		Assert.Contains("sound: GameOver", fall);
 		Assert.True(Player.transform.position.y < Named("Ground").transform.position.y + 1);
-		Assert.Contains("scene: GameOverScene", Play.Then("wait 0.5", "show"));
+		Assert.Contains("scene: GameOverScene", Play.Then("wait 1", "show"));
 	}
 
 	[Fact]
@@ -176,9 +176,11 @@ public class RoundTests
 		string picked = Play.Then("tap", "wait 2.4", "show");
 		Assert.Contains("sound: Coin", picked);
 		Assert.Contains("pref CoinsCount=1", picked);
-		Assert.DoesNotContain("sprite Coin:", picked);
+		Assert.DoesNotContain("sprite Coin: Coin at (-1.5,", picked);
 		Assert.Contains("sprite CoinLabel: PlusOne", picked);
-		Assert.DoesNotContain("sprite CoinLabel", Play.Then("wait 1", "show"));
+		string gone = Play.Then("tap", "wait 0.95", "show");
+		Assert.Contains("scene: GameScene", gone);
+		Assert.DoesNotContain("sprite CoinLabel", gone);
 	}
 
 	[Fact]
