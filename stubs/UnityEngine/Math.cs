@@ -69,11 +69,6 @@ namespace UnityEngine
 			t = t < 0 ? 0 : t > 1 ? 1 : t;
 			return a + (b - a) * t;
 		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
-		}
 	}
 
 	public struct Quaternion

@@ -100,11 +100,6 @@ namespace UnityEngine
 			Runtime.objects.Add(this);
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public bool activeSelf
 		{
 			get { return active; }
@@ -192,12 +187,6 @@ namespace UnityEngine
 			get { return gameObject.transform; }
 		}
 
-		public string tag
-		{
-			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
-		}
-
 		public T GetComponent<T>() where T : Component
 		{
 			return gameObject.GetComponent<T>();
@@ -219,11 +208,6 @@ namespace UnityEngine
 		{
 			get { return parent == null ? localPosition : parent.position + localPosition; }
 			set { localPosition = parent == null ? value : value - parent.position; }
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
 		}
 
 		public void SetParent(Transform newParent)

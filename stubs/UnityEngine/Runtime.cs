@@ -100,7 +100,7 @@ namespace UnityEngine
 				}
 			}
 			Physics2D.Step();
-			Each(b => b.started, "Update");
+			Each("Update");
 			foreach (Pending p in invokes.Where(p => p.time <= Time.time).ToList())
 			{
 				invokes.Remove(p);
@@ -110,7 +110,7 @@ namespace UnityEngine
 				}
 			}
 			Resume(r => !r.endOfFrame && r.frame < frameCount);
-			Each(b => b.started, "LateUpdate");
+			Each("LateUpdate");
 			Resume(r => r.endOfFrame);
 			foreach (Object o in doomed.ToList())
 			{
@@ -159,11 +159,12 @@ namespace UnityEngine
 			return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<MonoBehaviour>()).Where(b => b.awoken).ToList();
 		}
 
-		static void Each(Func<MonoBehaviour, bool> which, string message)
+		/// <summary>A message to each started behaviour that is still live and active when its turn comes.</summary>
+		static void Each(string message)
 		{
-			foreach (MonoBehaviour b in Behaviours().Where(which))
+			foreach (MonoBehaviour b in Behaviours())
 			{
-				if (b && b.gameObject.activeInHierarchy)
+				if (b.started && b && b.gameObject.activeInHierarchy)
 				{
 					Send(b, message);
 				}
@@ -269,9 +270,13 @@ namespace UnityEngine
 				g.transform.SetParent(null);
 				objects.Remove(g);
 			}
-			else if (o is MonoBehaviour b)
+			else
 			{
-				Disable(b);
+				((Component)o).gameObject.components.Remove((Component)o);
+				if (o is MonoBehaviour b)
+				{
+					Disable(b);
+				}
 			}
 			o.destroyed = true;
 		}
