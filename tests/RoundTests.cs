@@ -34,6 +34,17 @@ public class RoundTests
 		Assert.True((bool)canJump.GetValue(Player));
 	}
 
+	/// <summary>The round under way is left to end by itself and to reach the game-over screen; what it printed.</summary>
+	internal static string WaitForGameOver()
+	{
+		string printed = "";
+		for (int second = 0; second < 60 && Runtime.SceneName != "GameOverScene"; second++)
+		{
+			printed += Play.Then("wait 1");
+		}
+		return printed + Play.Then("wait 0.1");
+	}
+
 	static void WaitForHop(int tileNum)
 	{
 		for (int frame = 0; frame < 600 && Player.tileNum < tileNum; frame++)
@@ -246,12 +257,7 @@ public class RoundTests
 	{
 		StartRound();
 		WaitForGap();
-		string shown = Play.Then("tap");
-		for (int second = 0; second < 60 && Runtime.SceneName != "GameOverScene"; second++)
-		{
-			shown += Play.Then("wait 1");
-		}
-		shown += Play.Then("show", "click RateClicked");
+		string shown = Play.Then("tap") + WaitForGameOver() + Play.Then("show", "click RateClicked");
 		Assert.Contains("games: score 1 to best_score", shown);
 		Assert.Contains("text Score: SCORE : 1", shown);
 		Assert.Contains("text BestScore: BEST SCORE  : 1", shown);

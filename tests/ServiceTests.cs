@@ -16,11 +16,7 @@ public class ServiceTests
 	{
 		RoundTests.WaitForGap();
 		Play.Then("click ForceTap");
-		for (int second = 0; second < 60 && Runtime.SceneName != "GameOverScene"; second++)
-		{
-			Play.Then("wait 1");
-		}
-		Play.Then("wait 0.1");
+		RoundTests.WaitForGameOver();
 	}
 
 	[Fact]
