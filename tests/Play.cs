@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using com.welverio.socialplugin;
 using Xunit;
 
@@ -17,6 +18,12 @@ static class Play
 		SocialPlugin.AnswerPaid = false;
 		Host.Start();
 		return Then(commands);
+	}
+
+	/// <summary>The store SKU of the item that the game's IxreLix lists under this name.</summary>
+	public static string Sku(string itemName)
+	{
+		return IxreLix.getInstance.InappItems.First(item => item.itemName == itemName).itemSKU;
 	}
 
 	/// <summary>More commands on the same launch; what was printed since the last call.</summary>

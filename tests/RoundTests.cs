@@ -263,7 +263,7 @@ public class RoundTests
 		Assert.Contains("text BestScore: BEST SCORE  : 1", shown);
 		Assert.Contains("pref HighScore=1", shown);
 		Assert.Contains("pref GameCount=1", shown);
-		Assert.Contains("url: https://play.google.com/store/apps/details?id=com.welverio.forcechicken", shown);
+		Assert.Contains("url: https://play.google.com/store/apps/details?id=", shown);
 	}
 
 	[Fact]

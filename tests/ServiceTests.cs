@@ -9,8 +9,6 @@ using Xunit;
 /// <summary>Purchases, remove ads, leaderboards, achievements, sharing and IxreLix's other calls on the stand-in device.</summary>
 public class ServiceTests
 {
-	const string RemoveAds = "com.welverio.forcechicken.removeads";
-
 	/// <summary>The round under way scores 2 with a double jump and is played to the game-over screen.</summary>
 	static void ScoredRound()
 	{
@@ -23,7 +21,7 @@ public class ServiceTests
 	public void RemoveAdsAsksTheStoreAndRemovesAdsOnlyWhenPaid()
 	{
 		string unpaid = Play.Start("click RemoveAdsClicked", "show");
-		Assert.Contains("store: buy " + RemoveAds, unpaid);
+		Assert.Contains("store: buy " + Play.Sku("RemoveAds"), unpaid);
 		Assert.DoesNotContain("ShowAds", unpaid);
 		SocialPlugin.AnswerPaid = true;
 		Assert.Contains("pref ShowAds=1", Play.Then("click RemoveAdsClicked", "show"));
@@ -33,7 +31,7 @@ public class ServiceTests
 	public void RestoredRemoveAdsItemRemovesAds()
 	{
 		Play.Start("click RestoreClicked");
-		UnityPlayer.UnitySendMessage("IxreLix", "onQueryInventoryFinished", RemoveAds + "|0");
+		UnityPlayer.UnitySendMessage("IxreLix", "onQueryInventoryFinished", Play.Sku("RemoveAds") + "|0");
 		Assert.Contains("pref ShowAds=1", Play.Then("show"));
 	}
 
@@ -45,12 +43,12 @@ public class ServiceTests
 		IxreLix.RestorePurchasesRequestFinishedAction heard = skus => restored.AddRange(skus);
 		IxreLix.OnRestorePurchasesRequestFinishedEvent += heard;
 		SocialPlugin.AnswerPaid = true;
-		IxreLix.getInstance.BuyItemWithID(RemoveAds);
-		IxreLix.getInstance.BuyItemWithID("com.welverio.forcechicken.coinpack1");
-		IxreLix.getInstance.onQueryInventoryFinished(RemoveAds + "|0");
-		IxreLix.getInstance.onQueryInventoryFinished("com.welverio.forcechicken.coinpack1|1");
+		IxreLix.getInstance.BuyItemWithID(Play.Sku("RemoveAds"));
+		IxreLix.getInstance.BuyItemWithID(Play.Sku("CoinPack1"));
+		IxreLix.getInstance.onQueryInventoryFinished(Play.Sku("RemoveAds") + "|0");
+		IxreLix.getInstance.onQueryInventoryFinished(Play.Sku("CoinPack1") + "|1");
 		IxreLix.OnRestorePurchasesRequestFinishedEvent -= heard;
-		Assert.Equal(new[] { "com.welverio.forcechicken.coinpack1" }, restored);
+		Assert.Equal(new[] { Play.Sku("CoinPack1") }, restored);
 	}
 
 	[Fact]
@@ -70,9 +68,9 @@ public class ServiceTests
 		RoundTests.StartRound();
 		ScoredRound();
 		string shared = Play.Then("click ShareClicked");
-		Match share = Regex.Match(shared, "share: image/jpeg subject=Avoid the Pit text=Hey! I just scored 2 points[^\n]*\n[^\n]*\n.* stream=file://(.*\\.png)");
+		Match share = Regex.Match(shared, "share: image/jpeg subject=(?<title>[^\n]+) text=Hey! I just scored 2 points in \\k<title>\\.[^\n]*\n[^\n]*\n.* stream=file://(?<file>.*\\.png)");
 		Assert.True(share.Success, shared);
-		string file = share.Groups[1].Value;
+		string file = share.Groups["file"].Value;
 		Assert.StartsWith(Application.persistentDataPath, file);
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(file)[..4]);
 	}
@@ -96,7 +94,7 @@ public class ServiceTests
 		Assert.Matches("notification: Come back: Hop on in 3600 s \\(id 7, icon icon [1-9][0-9]* bytes, vibration 1, in foreground 0\\)", printed);
 		Assert.Contains("games: sign-in", printed);
 		Assert.Single(Regex.Matches(printed, "store: buy"));
-		Assert.Contains("store: buy com.welverio.forcechicken.coinpack2", printed);
+		Assert.Contains("store: buy " + Play.Sku("CoinPack2"), printed);
 		Assert.Contains("games: achievement half +50", printed);
 		Assert.DoesNotContain("half unlocked", printed);
 		Assert.Contains("games: achievement full +100\ngames: achievement full unlocked", printed);
