@@ -69,13 +69,16 @@ public static class Host
 		Console.WriteLine("scene: " + Runtime.SceneName);
 		foreach (GameObject g in Runtime.SceneObjects.Where(g => g.activeInHierarchy))
 		{
-			if (g.GetComponent<Text>())
+			Text text = g.GetComponent<Text>();
+			Image image = g.GetComponent<Image>();
+			SpriteRenderer spriteRenderer = g.GetComponent<SpriteRenderer>();
+			if (text)
 			{
-				Console.WriteLine("text " + g.name + ": " + g.GetComponent<Text>().text);
+				Console.WriteLine("text " + g.name + ": " + text.text);
 			}
-			Sprite sprite = g.GetComponent<Image>() ? g.GetComponent<Image>().sprite : g.GetComponent<SpriteRenderer>()?.sprite;
-			if (g.GetComponent<Image>() || g.GetComponent<SpriteRenderer>())
+			if (image || spriteRenderer)
 			{
+				Sprite sprite = image ? image.sprite : spriteRenderer.sprite;
 				Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "sprite {0}: {1} at ({2:0.##}, {3:0.##})",
 					g.name, sprite ? sprite.name : "none", g.transform.position.x, g.transform.position.y));
 			}

@@ -131,7 +131,7 @@ namespace UnityEngine
 		{
 			foreach (Component c in components)
 			{
-				if (c is T found && !c.destroyed)
+				if (c is T found)
 				{
 					return found;
 				}
@@ -141,7 +141,7 @@ namespace UnityEngine
 
 		public List<T> GetComponents<T>() where T : Component
 		{
-			return components.FindAll(c => c is T && !c.destroyed).ConvertAll(c => (T)c);
+			return components.FindAll(c => c is T).ConvertAll(c => (T)c);
 		}
 
 		public void SetActive(bool value)
