@@ -106,7 +106,7 @@ public class MenuTests
 	[Fact]
 	public void CoinPacksAddCoinsOnlyWhenPaid()
 	{
-		string unpaid = Play.Start("click CoinClicked", "wait 0.1", "click Coin1Clicked", "show");
+		string unpaid = Play.Start("click CoinClicked", "click Coin1Clicked", "show");
 		Assert.Contains("store: buy " + Play.Sku("CoinPack1"), unpaid);
 		Assert.Contains("text CoinText: 0", unpaid);
 		Assert.Contains("pref CoinsCount=0", unpaid);

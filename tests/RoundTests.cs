@@ -34,15 +34,15 @@ public class RoundTests
 		Assert.True((bool)canJump.GetValue(Player));
 	}
 
-	/// <summary>The round under way is left to end by itself and to reach the game-over screen; what it printed.</summary>
+	/// <summary>The round under way is left to end by itself, frame by frame until the game-over screen has loaded; what it printed.</summary>
 	internal static string WaitForGameOver()
 	{
 		string printed = "";
-		for (int second = 0; second < 60 && Runtime.SceneName != "GameOverScene"; second++)
+		for (int frame = 0; frame < 3600 && Runtime.SceneName != "GameOverScene"; frame++)
 		{
-			printed += Play.Then("wait 1");
+			printed += Play.Then("wait 0.02");
 		}
-		return printed + Play.Then("wait 0.1");
+		return printed;
 	}
 
 	static void WaitForHop(int tileNum)

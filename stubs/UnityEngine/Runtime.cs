@@ -87,18 +87,7 @@ namespace UnityEngine
 		{
 			frameCount++;
 			Time.time += Time.deltaTime;
-			List<MonoBehaviour> fresh;
-			while ((fresh = Behaviours().Where(b => !b.started).ToList()).Count > 0)
-			{
-				foreach (MonoBehaviour b in fresh)
-				{
-					b.started = true;
-					if (b && b.gameObject.activeInHierarchy)
-					{
-						Send(b, "Start");
-					}
-				}
-			}
+			StartFresh();
 			Physics2D.Step();
 			Each("Update");
 			foreach (Pending p in invokes.Where(p => p.time <= Time.time).ToList())
@@ -120,6 +109,24 @@ namespace UnityEngine
 			if (pendingScene != null)
 			{
 				Load(pendingScene);
+				StartFresh();
+			}
+		}
+
+		/// <summary>Start for each behaviour that has not had it, so a loaded scene has started before input reaches it.</summary>
+		static void StartFresh()
+		{
+			List<MonoBehaviour> fresh;
+			while ((fresh = Behaviours().Where(b => !b.started).ToList()).Count > 0)
+			{
+				foreach (MonoBehaviour b in fresh)
+				{
+					b.started = true;
+					if (b && b.gameObject.activeInHierarchy)
+					{
+						Send(b, "Start");
+					}
+				}
 			}
 		}
 
