@@ -17,7 +17,6 @@ public static class Host
 		Scenes.Register();
 		UnityEngine.SceneManagement.SceneManager.LoadScene("MainMenuScene");
 		Runtime.Frame();
-		Runtime.Frame();
 	}
 
 	/// <summary>One typed command: click NAME, tap, wait SECONDS or show.</summary>
