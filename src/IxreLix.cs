@@ -635,7 +635,7 @@ public class IxreLix : MonoBehaviour
 
     public void DisconnectPlayGameServices()
     {
-        jo.Call("SignInToPlayGameServices");
+        jo.Call("SignOutFromPlayGameServices");
     }
 
 

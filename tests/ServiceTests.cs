@@ -84,6 +84,7 @@ public class ServiceTests
 		lix.ShowToast("Hello");
 		lix.ScheduleNotification("Come back", "Hop on", 3600, 7, "icon", true, false, new Texture2D(2, 2, TextureFormat.RGB24, false));
 		lix.AuthenticateLocalPlayer();
+		lix.DisconnectPlayGameServices();
 		lix.BuyItemWithName("CoinPack2");
 		lix.BuyItemWithName("NoSuchItem");
 		lix.SubmitAchievement(50, "half", true);
@@ -92,7 +93,7 @@ public class ServiceTests
 		Assert.Contains("url: https://example.org/", printed);
 		Assert.Contains("toast: Hello", printed);
 		Assert.Matches("notification: Come back: Hop on in 3600 s \\(id 7, icon icon [1-9][0-9]* bytes, vibration 1, in foreground 0\\)", printed);
-		Assert.Contains("games: sign-in", printed);
+		Assert.Contains("games: sign-in\ngames: sign-out", printed);
 		Assert.Single(Regex.Matches(printed, "store: buy"));
 		Assert.Contains("store: buy " + Play.Sku("CoinPack2"), printed);
 		Assert.Contains("games: achievement half +50", printed);

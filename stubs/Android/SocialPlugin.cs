@@ -26,6 +26,11 @@ namespace com.welverio.socialplugin
 			Console.WriteLine("games: sign-in");
 		}
 
+		public void SignOutFromPlayGameServices()
+		{
+			Console.WriteLine("games: sign-out");
+		}
+
 		public void SubmitScore(string leaderboardID, string score)
 		{
 			int value = int.Parse(score);
