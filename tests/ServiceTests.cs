@@ -68,10 +68,9 @@ public class ServiceTests
 		RoundTests.StartRound();
 		ScoredRound();
 		string shared = Play.Then("click ShareClicked");
-		Match share = Regex.Match(shared, "share: image/jpeg subject=(?<title>[^\n]+) text=Hey! I just scored 2 points in \\k<title>\\.[^\n]*\n[^\n]*\n.* stream=file://(?<file>.*\\.png)");
+		Match share = Regex.Match(shared, "share: image/jpeg subject=(?<title>[^\n]+) text=Hey! I just scored 2 points in \\k<title>\\.[^\n]*\n[^\n]*\n.* stream=content://[^/]+\\.fileprovider/files/(?<file>[^/]*\\.png) \\(read granted\\)");
 		Assert.True(share.Success, shared);
-		string file = share.Groups["file"].Value;
-		Assert.StartsWith(Application.persistentDataPath, file);
+		string file = Path.Combine(Application.persistentDataPath, share.Groups["file"].Value);
 		Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(file)[..4]);
 	}
 
