@@ -770,6 +770,7 @@ public class IxreLix : MonoBehaviour
         string subject = this.MediaShareTitle;
         string msgbody = this.MediaShareBody;
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
 
         string destination = System.IO.Path.Combine(Application.persistentDataPath, System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
         File.WriteAllBytes(destination, dataToSave);

@@ -277,7 +277,7 @@ namespace UnityEngine
 				g.transform.SetParent(null);
 				objects.Remove(g);
 			}
-			else
+			else if (o is Component)
 			{
 				((Component)o).gameObject.components.Remove((Component)o);
 				if (o is MonoBehaviour b)
