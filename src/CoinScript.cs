@@ -43,7 +43,7 @@ public class CoinScript : MonoBehaviour {
 			PersistentHumbleSingleton<AudioManager>.Instance.PlayCoinPickUp ();
 			PlayerPrefs.SetInt("CoinsCount", PlayerPrefs.GetInt ("CoinsCount") + 1);
 			
-			tempCoinLabel = Instantiate(CoinLabelPrefab, new Vector3(transform.position.x, transform.position.y + 1, -0.5f), Quaternion.identity) as GameObject;
+			tempCoinLabel = Instantiate(CoinLabelPrefab, new Vector3(transform.position.x, transform.position.y + 1, -0.5f), Quaternion.identity);
 			
 			Destroy (gameObject);
 		}

@@ -188,7 +188,7 @@ public class IxreLix : MonoBehaviour
         {
             _instance = this;
             DontDestroyOnLoad(this.gameObject);
-            GameObject analyticscontroller=Instantiate(googleAnalytics) as GameObject;
+            GameObject analyticscontroller=Instantiate(googleAnalytics);
             // On iOS items are only registered here; the store setup call waits until Start so all
             // are added first.
             if (Application.platform == RuntimePlatform.IPhonePlayer)
@@ -832,7 +832,7 @@ public class IxreLix : MonoBehaviour
             success = true;
             for (int i = 0; i < PlayStoreItems.Length; i++)
             {
-                PlayStoreItem item = (PlayStoreItem)PlayStoreItems[i];
+                PlayStoreItem item = PlayStoreItems[i];
                 if (item.ItemID == itemsku)
                 {
                     // Only non-consumables are remembered as owned so they are not reported again.

@@ -37,7 +37,7 @@ public class PlayerManager : MonoBehaviour {
 		scoreScript=GameObject.Find("ScoreManager").GetComponent<ScoreManager>();
 		tileManagerScript=GameObject.Find("Tiles Parent").GetComponent<TilesManager>();
 
-		playerBody=gameObject.GetComponent<Rigidbody2D>() as Rigidbody2D;
+		playerBody=gameObject.GetComponent<Rigidbody2D>();
 		xDiff=1.5f;
 		yDiff=0.75f;
 		hopHeight=0.75f;

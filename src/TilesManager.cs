@@ -35,7 +35,7 @@ public class TilesManager : MonoBehaviour {
 		TileNum=1;
 		// The first tile sits exactly on the scene's previousTile and is recorded as a single 1
 		// with no gap before it.
-		tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x,previousTile.transform.position.y,0.0f), Quaternion.identity) as GameObject;
+		tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x,previousTile.transform.position.y,0.0f), Quaternion.identity);
 			tempTile.transform.SetParent(this.gameObject.transform);
 
 
@@ -62,7 +62,7 @@ public class TilesManager : MonoBehaviour {
 				sortingOrder++;
 					// One step is 1.5 across and 0.75 down; a jump of n steps moves n times that,
 					// e.g. a two-step jump moves by (-3.0, -1.5).
-					tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (1*xDiff),previousTile.transform.position.y - (1*yDiff),previousTile.transform.position.z), Quaternion.identity) as GameObject;
+					tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (1*xDiff),previousTile.transform.position.y - (1*yDiff),previousTile.transform.position.z), Quaternion.identity);
 
 	
 
@@ -77,7 +77,7 @@ public class TilesManager : MonoBehaviour {
 					tempTile.transform.SetParent(this.gameObject.transform);
 
 
-					tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (2*xDiff),previousTile.transform.position.y - (2*yDiff),previousTile.transform.position.z), Quaternion.identity) as GameObject;
+					tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (2*xDiff),previousTile.transform.position.y - (2*yDiff),previousTile.transform.position.z), Quaternion.identity);
 
 
 				
@@ -88,7 +88,7 @@ public class TilesManager : MonoBehaviour {
 				SharedData.TilesArray.Add (0);
 				SharedData.TilesArray.Add (1);
 				sortingOrder+=3;
-					tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (3*xDiff),previousTile.transform.position.y - (3*yDiff),previousTile.transform.position.z), Quaternion.identity) as GameObject;
+					tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (3*xDiff),previousTile.transform.position.y - (3*yDiff),previousTile.transform.position.z), Quaternion.identity);
 
 			}
 
@@ -96,7 +96,7 @@ public class TilesManager : MonoBehaviour {
 			// coin is not parented to this object.
 			if(Random.Range(0,100)<10)
 			{
-				tempcoin = Instantiate(coinPrefab, new Vector3(tempTile.transform.position.x,tempTile.transform.position.y+1.64f,tempTile.transform.position.z), Quaternion.identity) as GameObject;
+				tempcoin = Instantiate(coinPrefab, new Vector3(tempTile.transform.position.x,tempTile.transform.position.y+1.64f,tempTile.transform.position.z), Quaternion.identity);
 
 			}
 			tempTile.GetComponent<SpriteRenderer>().sortingOrder = sortingOrder;
@@ -123,7 +123,7 @@ public class TilesManager : MonoBehaviour {
 		{
 			SharedData.TilesArray.Add (1);
 			sortingOrder++;
-			tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (1*xDiff),previousTile.transform.position.y - (1*yDiff),previousTile.transform.position.z), Quaternion.identity) as GameObject;
+			tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (1*xDiff),previousTile.transform.position.y - (1*yDiff),previousTile.transform.position.z), Quaternion.identity);
 		}
 		
 		
@@ -133,19 +133,19 @@ public class TilesManager : MonoBehaviour {
 			SharedData.TilesArray.Add (0);
 			SharedData.TilesArray.Add (1);
 			sortingOrder+=2;
-			tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (2*xDiff),previousTile.transform.position.y - (2*yDiff),previousTile.transform.position.z), Quaternion.identity) as GameObject;
+			tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (2*xDiff),previousTile.transform.position.y - (2*yDiff),previousTile.transform.position.z), Quaternion.identity);
 		}else 
 		{
 			SharedData.TilesArray.Add (0);
 			SharedData.TilesArray.Add (0);
 			SharedData.TilesArray.Add (1);
 			sortingOrder+=3;
-			tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (3*xDiff),previousTile.transform.position.y - (3*yDiff),previousTile.transform.position.z), Quaternion.identity) as GameObject;
+			tempTile = Instantiate(TilePrefab, new Vector3(previousTile.transform.position.x - (3*xDiff),previousTile.transform.position.y - (3*yDiff),previousTile.transform.position.z), Quaternion.identity);
 		}
 		
 		if(Random.Range(0,100)<10)
 		{
-			tempcoin = Instantiate(coinPrefab, new Vector3(tempTile.transform.position.x,tempTile.transform.position.y+1.64f,tempTile.transform.position.z), Quaternion.identity) as GameObject;
+			tempcoin = Instantiate(coinPrefab, new Vector3(tempTile.transform.position.x,tempTile.transform.position.y+1.64f,tempTile.transform.position.z), Quaternion.identity);
 		}
 		tempTile.GetComponent<SpriteRenderer>().sortingOrder = sortingOrder;
 		tempTile.transform.SetParent(this.gameObject.transform);
