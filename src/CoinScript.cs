@@ -3,7 +3,6 @@ using UnityEngine;
 public class CoinScript : MonoBehaviour {
 
 	public GameObject CoinLabelPrefab;
-	GameObject tempCoinLabel;
 
 	// Use this for initialization
 	void Start () {
@@ -43,7 +42,7 @@ public class CoinScript : MonoBehaviour {
 			PersistentHumbleSingleton<AudioManager>.Instance.PlayCoinPickUp ();
 			PlayerPrefs.SetInt("CoinsCount", PlayerPrefs.GetInt ("CoinsCount") + 1);
 			
-			tempCoinLabel = Instantiate(CoinLabelPrefab, new Vector3(transform.position.x, transform.position.y + 1, -0.5f), Quaternion.identity);
+			Instantiate(CoinLabelPrefab, new Vector3(transform.position.x, transform.position.y + 1, -0.5f), Quaternion.identity);
 			
 			Destroy (gameObject);
 		}

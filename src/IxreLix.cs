@@ -188,7 +188,7 @@ public class IxreLix : MonoBehaviour
         {
             _instance = this;
             DontDestroyOnLoad(this.gameObject);
-            GameObject analyticscontroller=Instantiate(googleAnalytics);
+            Instantiate(googleAnalytics);
             // On iOS items are only registered here; the store setup call waits until Start so all
             // are added first.
             if (Application.platform == RuntimePlatform.IPhonePlayer)
@@ -803,11 +803,10 @@ public class IxreLix : MonoBehaviour
         PlayStoreItem queried = new PlayStoreItem(response);
         if (!StoreInventoryItems.Exists(stored => stored.ItemID == queried.ItemID))
         {
-            PlayStoreItem item = new PlayStoreItem(response);
-            StoreInventoryItems.Add(item);
+            StoreInventoryItems.Add(queried);
             if (OnRestorePurchasesRequestFinishedEvent != null)
             {
-                string[] purchasedItems = { item.ItemID };
+                string[] purchasedItems = { queried.ItemID };
                 OnRestorePurchasesRequestFinishedEvent(purchasedItems);
             }
         }

@@ -10,7 +10,6 @@ public class TilesManager : MonoBehaviour {
 	public GameObject previousTile;
 	public GameObject coinPrefab;
 	private GameObject tempTile;
-	private GameObject tempcoin;
 	private int sortingOrder = 1;
 	private int TileNum = 1;
 	private float xDiff;
@@ -96,7 +95,7 @@ public class TilesManager : MonoBehaviour {
 			// coin is not parented to this object.
 			if(Random.Range(0,100)<10)
 			{
-				tempcoin = Instantiate(coinPrefab, new Vector3(tempTile.transform.position.x,tempTile.transform.position.y+1.64f,tempTile.transform.position.z), Quaternion.identity);
+				Instantiate(coinPrefab, new Vector3(tempTile.transform.position.x,tempTile.transform.position.y+1.64f,tempTile.transform.position.z), Quaternion.identity);
 
 			}
 			tempTile.GetComponent<SpriteRenderer>().sortingOrder = sortingOrder;
@@ -145,7 +144,7 @@ public class TilesManager : MonoBehaviour {
 		
 		if(Random.Range(0,100)<10)
 		{
-			tempcoin = Instantiate(coinPrefab, new Vector3(tempTile.transform.position.x,tempTile.transform.position.y+1.64f,tempTile.transform.position.z), Quaternion.identity);
+			Instantiate(coinPrefab, new Vector3(tempTile.transform.position.x,tempTile.transform.position.y+1.64f,tempTile.transform.position.z), Quaternion.identity);
 		}
 		tempTile.GetComponent<SpriteRenderer>().sortingOrder = sortingOrder;
 		tempTile.transform.SetParent(this.gameObject.transform);
