@@ -14,7 +14,7 @@ public class CamParentScript : MonoBehaviour {
 	SpriteRenderer UpperBG1Spr;
 	SpriteRenderer UpperBG2Spr;
 
-	int LowertempInt;// 1
+	int SwapCount;// 1
 
 	float LowerxPosDiff;
 	float LoweryPosDiff;
@@ -29,7 +29,7 @@ public class CamParentScript : MonoBehaviour {
 		UpperxPosDiff = 87.57f;
 		UppperyPosDiff = 44.08f;
 
-		LowertempInt = 1;
+		SwapCount = 1;
 		LowerBG1Spr = LowerBG1.GetComponent<SpriteRenderer>();
 		LowerBG2Spr = LowerBG2.GetComponent<SpriteRenderer>();
 		UpperBG1Spr = UpperBG1.GetComponent<SpriteRenderer>();
@@ -41,12 +41,12 @@ public class CamParentScript : MonoBehaviour {
 
 		// The camera moves toward negative x; each 100 units past the last threshold triggers one
 		// swap, e.g. first at x < -100, then x < -200.
-		if (transform.position.x < -100 * LowertempInt) {
+		if (transform.position.x < -100 * SwapCount) {
 			
 
 			// Odd counts move pair 1 ahead of pair 2, even counts move pair 2 ahead of pair 1, so
 			// the pieces leapfrog in turn.
-			if (LowertempInt % 2 == 0) {
+			if (SwapCount % 2 == 0) {
 				// Each piece is placed diagonally ahead of the other by the fixed offset, so the
 				// two join without a gap.
 				LowerBG2.transform.position = new Vector3 (LowerBG1.transform.position.x - LowerxPosDiff,
@@ -75,7 +75,7 @@ public class CamParentScript : MonoBehaviour {
 				UpperBG2Spr.sortingOrder = 0;
 			}
 			// Advancing the count once per swap keeps each threshold firing only once.
-			LowertempInt++;
+			SwapCount++;
 		}
 
 

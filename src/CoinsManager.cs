@@ -99,11 +99,11 @@ public class CoinsManager : MonoBehaviour {
 	{
 		LogEvent("Back button Clicekd");
 		PersistentHumbleSingleton<AudioManager>.Instance.PlayButtonClicked();
-		Invoke ("LoadCharacterShop", 0.1f);
+		Invoke ("LoadMainMenu", 0.1f);
 
 	}
 	
-	void LoadCharacterShop()
+	void LoadMainMenu()
 	{
 		SceneManager.LoadScene ("MainMenuScene");
 	}

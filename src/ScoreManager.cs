@@ -3,7 +3,7 @@ using UnityEngine;
 public class ScoreManager : MonoBehaviour {
 	
 	public GameObject[] DigitsArr;
-	int digitCount =1,temp;
+	int digitCount =1,remainingScore;
 	
 	public Sprite S0,S1,S2,S3,S4,S5,S6,S7,S8,S9;
 	// Use this for initialization
@@ -17,9 +17,9 @@ public class ScoreManager : MonoBehaviour {
 	
 	}
 
-	public void ScorePlus(int scoreTemp)
+	public void ScorePlus(int points)
 	{
-		SharedData.Instance.Score+=scoreTemp;
+		SharedData.Instance.Score+=points;
 		if(SharedData.Instance.Score%5==0 && SharedData.Instance.speed<3.75)
 		{
 			SharedData.Instance.speed+=0.1f;
@@ -36,12 +36,12 @@ public class ScoreManager : MonoBehaviour {
 		}
 
 		
-		temp=SharedData.Instance.Score;
+		remainingScore=SharedData.Instance.Score;
 		
 		for(int i=digitCount;i>0;i--)
 		{
-			DigitsArr[i-1].GetComponent<SpriteRenderer>().sprite=getSpr(temp%10);
-			temp=temp/10;
+			DigitsArr[i-1].GetComponent<SpriteRenderer>().sprite=getSpr(remainingScore%10);
+			remainingScore=remainingScore/10;
 
 		}
 		if(SharedData.Instance.Score>20)
@@ -63,28 +63,28 @@ public class ScoreManager : MonoBehaviour {
 
 	}
 
-	Sprite getSpr(int TempSprNo)
+	Sprite getSpr(int digit)
 	{
 		
-		if(TempSprNo==0)
+		if(digit==0)
 			return S0;
-		if(TempSprNo==1)
+		if(digit==1)
 			return S1;
-		if(TempSprNo==2)
+		if(digit==2)
 			return S2;
-		if(TempSprNo==3)
+		if(digit==3)
 			return S3;
-		if(TempSprNo==4)
+		if(digit==4)
 			return S4;
-		if(TempSprNo==5)
+		if(digit==5)
 			return S5;
-		if(TempSprNo==6)
+		if(digit==6)
 			return S6;
-		if(TempSprNo==7)
+		if(digit==7)
 			return S7;
-		if(TempSprNo==8)
+		if(digit==8)
 			return S8;
-		if(TempSprNo==9)
+		if(digit==9)
 			return S9;
 		
 		return S0;
